@@ -1,0 +1,19 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+
+public class ColorPickerBySliders : MonoBehaviour {
+
+    public Color color;
+
+    public Slider redSlider;
+    public Slider greenSlider;
+    public Slider blueSlider;
+
+    public void Update()
+    {
+        // The three-argument Color constructor fixes alpha at 1.
+        color = new Color(redSlider.value, greenSlider.value, blueSlider.value);
+    }
+
+}
