@@ -20,7 +20,7 @@ namespace GoogleMobileAds.Api
 
     public class AdSize
     {
-        public static AdSize SmartBanner = new AdSize(0, 0);
+        public static AdSize SmartBanner => new AdSize(0, 0);
         public AdSize(int width, int height) { }
     }
 
