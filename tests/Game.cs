@@ -44,6 +44,9 @@ public abstract class Game
         Console.SetOut(output);
     }
 
+    protected static readonly string[] ToShop = { "wait 4", "press play" };
+    protected static readonly string[] ToLevelSelect = { "wait 4", "press play", "press play0" };
+
     protected string Play(params string[] lines)
     {
         if (!started)
