@@ -43,9 +43,9 @@ public class TimeManager : MonoBehaviour {
 			if (canCalculateTime) {
 				maxTime -= Time.deltaTime;
 				timeText.text = timeFormater (maxTime);
-				// timesUpNow is called every frame once time runs out, as long as the timer stays
-				// unpaused.
+				// The timer pauses itself once time runs out, so timesUpNow runs once.
 				if (maxTime <= 0) {
+					isTimerPaused = true;
 					mGameManager.timesUpNow ();
 					timeText.text = "Time's UP";
 				}
