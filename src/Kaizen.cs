@@ -53,7 +53,7 @@ public class Kaizen : MonoBehaviour {
         //make this persistent
         DontDestroyOnLoad(transform.gameObject);
 
-        PLAYER_CASH = PlayerPrefs.GetInt("PLAYER_CASH");
+        PLAYER_CASH = PlayerPrefs.GetInt("playerCash");
     }
 
     public void Start()
@@ -472,8 +472,8 @@ public class Kaizen : MonoBehaviour {
     public void rewardPlayerNow()
     {
        
-        PLAYER_CASH += 5000;
-        PlayerPrefs.SetInt("PLAYER_CASH", PLAYER_CASH);
+        PLAYER_CASH = PlayerPrefs.GetInt("playerCash") + 5000;
+        PlayerPrefs.SetInt("playerCash", PLAYER_CASH);
         Invoke("RequestRewardBasedVideo", 2f);
         Invoke("reloadCurrentlevel", 2);
     }
