@@ -49,6 +49,7 @@ public class GameManager : MonoBehaviour
     private void Awake()
     {
         movePassanger.walk = false;
+        PLAYER_CASH = PlayerPrefs.GetInt("playerCash");
 
         if (instance == null)
         {
