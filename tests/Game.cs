@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.CompilerServices;
+using System.Text.RegularExpressions;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -46,6 +47,14 @@ public abstract class Game
 
     protected static readonly string[] ToShop = { "wait 4", "press play" };
     protected static readonly string[] ToLevelSelect = { "wait 4", "press play", "press play0" };
+    protected static readonly string[] Park = { "enter corner1", "enter corner2", "enter corner3", "enter corner4", "press park", "wait 5" };
+
+    protected static string[] ToLevel(int level) => ToLevelSelect.Concat(Enumerable.Repeat("press right", level - 1))
+        .Concat(new[] { "press level" + level, "press timed", "wait 2" }).ToArray();
+
+    protected static string[] FirstLevel => ToLevel(1).Concat(new[] { "press ok", "press tutorialOk" }).ToArray();
+
+    protected static int Ads(string text) => Regex.Matches(text, "^ad: ", RegexOptions.Multiline).Count;
 
     protected string Play(params string[] lines)
     {

@@ -5,15 +5,6 @@ using Xunit;
 
 public class LevelTests : Game
 {
-    static readonly string[] Park = { "enter corner1", "enter corner2", "enter corner3", "enter corner4", "press park", "wait 5" };
-
-    static string[] ToLevel(int level) => ToLevelSelect.Concat(Enumerable.Repeat("press right", level - 1))
-        .Concat(new[] { "press level" + level, "press timed", "wait 2" }).ToArray();
-
-    static string[] FirstLevel => ToLevel(1).Concat(new[] { "press ok", "press tutorialOk" }).ToArray();
-
-    static int Ads(string text) => Regex.Matches(text, "^ad: ", RegexOptions.Multiline).Count;
-
     [Fact]
     public void LevelStartPlacesTheSelectedTruckAndTypesTheObjective()
     {
