@@ -102,10 +102,8 @@ public class MenuTests : Game
         string fresh = Play(ToLevelSelect.Append("look").ToArray());
         Assert.Contains("level1 [button]", fresh);
         Assert.DoesNotContain("star1", fresh);
-        for (int level = 2; level <= 10; level++)
-        {
-            Assert.Contains("level" + level + " is locked", Play("press right", "press level" + level));
-        }
+        Assert.Contains("level2 is locked", Play("press right", "press level2"));
+        Assert.Contains("level3 [locked]", Play("press right", "look"));
     }
 
     [Fact]

@@ -108,7 +108,7 @@ namespace UnityEngine
 
     public static class Input
     {
-        public static bool GetKeyUp(KeyCode key) => key != KeyCode.None && Engine.keyUp == key;
+        public static bool GetKeyUp(KeyCode key) => Engine.keyUp == key;
     }
 
     public static class Debug
