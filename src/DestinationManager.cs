@@ -62,11 +62,12 @@ public class DestinationManager : MonoBehaviour
     }
     /// <summary>
     /// On the trigger, fireworks show at once, the rigidbody freezes after 1 s, and the level
-    /// completes after 7 s so the celebration plays before the menu.
+    /// completes after 7 s so the celebration plays before the menu. Only the first entry counts:
+    /// the fireworks stay on from then.
     /// </summary>
     private void OnTriggerEnter(Collider col)
     {
-        if(col.gameObject.CompareTag(Tag))
+        if(col.gameObject.CompareTag(Tag) && !fireWorks.activeSelf)
         {
             Debug.Log("inside the triggerEnter" + col.gameObject.name);
             showFireWorks();

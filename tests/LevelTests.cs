@@ -170,6 +170,14 @@ public class LevelTests : Game
     }
 
     [Fact]
+    public void DrivingIntoTheDestinationAgainCompletesTheLevelOnce()
+    {
+        PlayerPrefs.SetInt("levelTen", 1);
+        Play(ToLevel(10).Concat(new[] { "press ok", "enter destination", "exit destination", "enter destination", "wait 8" }).ToArray());
+        Assert.Equal(12000, PlayerPrefs.GetInt("playerCash"));
+    }
+
+    [Fact]
     public void BumpingTheDestinationCompletesTheLevelAtOnce()
     {
         Assert.Contains("completeMenu", Play(FirstLevel.Concat(new[] { "hit destination", "look" }).ToArray()));
