@@ -18,13 +18,13 @@ public class CollideableObject : MonoBehaviour
     }
 
     /// <summary>
-    /// Failure is checked only on a physical collision once the bar is already empty. The trigger
-    /// hit that drains it does not fail the level by itself.
+    /// Failure is checked only on a physical collision once the bar is already empty, and only until
+    /// the level has failed. The trigger hit that drains it does not fail the level by itself.
     /// </summary>
     void OnCollisionEnter()
     {
         
-        if (healthbar.fillAmount <= 0)
+        if (healthbar.fillAmount <= 0 && !GameManager.instance.levelFailedMenu.activeSelf)
         {
             mAudioSource.Play();
             GameManager.instance.levelFailed();
@@ -37,14 +37,13 @@ public class CollideableObject : MonoBehaviour
         if (other.gameObject.tag == "Player")
         {
             Handheld.Vibrate();
+            text.SetActive(true);
+            Debug.Log("hit");
+            // Each entry of the player costs 0.3. From full that gives 0.7, 0.4, 0.1, then 0 after
+            // clamping.
+            healthbar.fillAmount -= 0.3f;
+            SoundManager.instance.efxSource.Play();
         }
-       
-        text.SetActive(true);
-        Debug.Log("hit");
-        // Each trigger entry costs 0.3. From full that gives 0.7, 0.4, 0.1, then 0 after clamping.
-        healthbar.fillAmount -= 0.3f;
-        SoundManager.instance.efxSource.Play();
-       
 
     }
     void OnTriggerExit(Collider other)

@@ -138,7 +138,12 @@ public class LevelTests : Game
     [Fact]
     public void ObstaclesDrainTheHealthAndFailTheLevelOnceItIsEmpty()
     {
-        string inside = Play(FirstLevel.Concat(new[] { "enter obstacle1", "look" }).ToArray());
+        Play(FirstLevel);
+        Engine.Enter(new GameObject("cone").AddComponent<Collider>(), GameObject.Find("obstacle1"));
+        string other = Play("look");
+        Assert.Contains("health fill 1", other);
+        Assert.DoesNotContain("warning", other);
+        string inside = Play("enter obstacle1", "look");
         Assert.Contains("the phone vibrates", inside);
         Assert.Contains("health fill 0.7", inside);
         Assert.Contains("warning \"Watch out!\"", inside);
