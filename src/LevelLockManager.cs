@@ -206,6 +206,7 @@ public class LevelLockManager : MonoBehaviour {
 		if (m_levelIndex == -1) {
 			firstLevel.SetActive (false);
 		}
+		leftButton.SetActive (true);
 		foreach (var buts in buttons) {
 			buts.SetActive (false);
 		}
@@ -230,6 +231,7 @@ public class LevelLockManager : MonoBehaviour {
 			leftButton.SetActive (false);
 			Debug.Log (m_levelIndex);
 		}
+		rightButton.SetActive (true);
 		foreach (var buts in buttons) {
 			buts.SetActive (false);
 		}

@@ -129,10 +129,12 @@ public class MenuTests : Game
         string last = Play(Enumerable.Repeat("press right", 8).Append("look").ToArray());
         Assert.Contains("level10", last);
         Assert.DoesNotContain("right", last);
-        string first = Play(Enumerable.Repeat("press left", 9).Append("look").ToArray());
+        Assert.Contains("right [button]", Play("press left", "look"));
+        string first = Play(Enumerable.Repeat("press left", 8).Append("look").ToArray());
         Assert.Contains("firstLevel", first);
         Assert.DoesNotContain("left", first);
         Assert.DoesNotContain("level2", first);
+        Assert.Contains("left [button]", Play("press right", "look"));
     }
 
     [Fact]
