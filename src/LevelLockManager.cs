@@ -52,8 +52,9 @@ public class LevelLockManager : MonoBehaviour {
 		levelLocks [8] = levelTen;
 		lockUnlock ();
 		allLevelStars ();
-		// currentLevel N from 1 to 9 shows only buttons[N-1]; for example, 3 shows buttons[2]. 0
-		// hides every button and leaves firstLevel. Other values leave the buttons as they are.
+		// currentLevel N from 1 to 9 shows only buttons[N-1] and hides firstLevel; for example, 3
+		// shows buttons[2]. 0 hides every button and leaves firstLevel. Other values leave the
+		// buttons as they are.
 		switch (PlayerPositionManager.currentLevel) {
 		case 0:
 			m_levelIndex = -1;
@@ -125,6 +126,7 @@ public class LevelLockManager : MonoBehaviour {
 			}
 			break;
 		}
+		firstLevel.SetActive (m_levelIndex == -1);
 	}
 	/// <summary>
 	/// A flag of 0 keeps the button visible but not clickable. Any other value destroys the

@@ -147,7 +147,8 @@ public class MenuTests : Game
         Assert.Contains("timeBox", timed);
         string back = Play("press ok", "press pause", "press home", "press play", "press play0", "look");
         Assert.Contains("level2 [button]", back);
-        Assert.DoesNotContain("timeBox", Play("press level1", "press free", "wait 2", "look"));
+        Assert.DoesNotContain("firstLevel", back);
+        Assert.DoesNotContain("timeBox", Play("press left", "press level1", "press free", "wait 2", "look"));
         Assert.Contains("scene shop", Play("press pause", "press home", "press play", "press play0", "press shop"));
         Assert.Contains("scene startMenu", Play("press play0", "press home"));
     }
