@@ -276,6 +276,9 @@ public class Kaizen : MonoBehaviour {
 
     public void ShowAdMobInterstitial()
     {
+        if (!this.interstitial.IsLoaded())
+            RequestInterstitial();
+        else
             this.interstitial.Show();
     }
 

@@ -1,5 +1,6 @@
 // Stand-in for the Google Mobile Ads plug-in (GoogleMobileAds.Api), with no network: a requested ad
-// loads at once, and showing one prints it and raises its opening and closing events.
+// loads at once, unless offline is set, and showing one prints it and raises its opening and closing
+// events.
 // AdFailedToLoadEventArgs is the plug-in's own source, in src/.
 using System;
 
@@ -38,6 +39,9 @@ namespace GoogleMobileAds.Api
         readonly string kind;
         bool loaded;
 
+        // Set by a test's own call: every load then fails, as with no network.
+        public static bool offline;
+
         public event EventHandler<EventArgs> OnAdLoaded, OnAdOpening, OnAdClosed, OnAdLeavingApplication;
         public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
 
@@ -45,6 +49,11 @@ namespace GoogleMobileAds.Api
 
         public void LoadAd(AdRequest request)
         {
+            if (offline)
+            {
+                OnAdFailedToLoad?.Invoke(this, new AdFailedToLoadEventArgs { Message = "No network" });
+                return;
+            }
             loaded = true;
             OnAdLoaded?.Invoke(this, EventArgs.Empty);
         }

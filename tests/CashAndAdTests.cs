@@ -19,6 +19,16 @@ public class CashAndAdTests : Game
     }
 
     [Fact]
+    public void AnInterstitialThatFailedToLoadIsRequestedAgainWhenOneIsWanted()
+    {
+        GoogleMobileAds.Api.AdUnit.offline = true;
+        Play(FirstLevel);
+        GoogleMobileAds.Api.AdUnit.offline = false;
+        Assert.DoesNotContain("ad: AdMob interstitial", Play(Park));
+        Assert.Contains("ad: AdMob interstitial", Play(new[] { "press next", "wait 2", "press ok" }.Concat(Park).ToArray()));
+    }
+
+    [Fact]
     public void HomeFromALevelShowsTheUnityAdsVideo()
     {
         string home = Play(FirstLevel.Concat(new[] { "press pause", "press home" }).ToArray());
