@@ -50,7 +50,7 @@ public class ParkingChecker : MonoBehaviour
 
     public void StopParkingRoutine()
     {
-        StopCoroutine(ParkingCompleteRoutine());
+        StopAllCoroutines();
         parkingMesh.material.SetColor("_Color", Color.white);
         parkingCompleteSlider.SetActive(false);
     }
