@@ -168,7 +168,7 @@ public static class Scenes
 
     static void Gameplay()
     {
-        var data = JsonSerializer.Deserialize<ZenviNia>(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "ZenviNia.json")),
+        var data = JsonSerializer.Deserialize<LevelData>(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "LevelData.json")),
             new JsonSerializerOptions { IncludeFields = true });
         var game = Add<GameManager>("gameManager");
         var timer = Add<TimeManager>("timeManager");
@@ -217,7 +217,7 @@ public static class Scenes
             }
         }
 
-        game.mCymeVo = timer.mCymeVo = data;
+        game.mLevelData = timer.mLevelData = data;
         game.mAudioSource = game.gameObject.AddComponent<AudioSource>();
         game.bgMusic = new AudioClip { name = "gameMusic" };
         game.levelCompleteSound = new AudioClip { name = "levelComplete" };

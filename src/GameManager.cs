@@ -8,7 +8,7 @@ public class GameManager : MonoBehaviour
 {
     public static GameManager instance = null;
 
-    public ZenviNia mCymeVo;
+    public LevelData mLevelData;
 
     public AudioSource mAudioSource;
     public AudioClip bgMusic;
@@ -330,7 +330,7 @@ public class GameManager : MonoBehaviour
     /// </summary>
     IEnumerator TextRoutine(int objectiveNumber)
     {
-        char[] text = mCymeVo.levelObjectives[objectiveNumber].ToCharArray();
+        char[] text = mLevelData.levelObjectives[objectiveNumber].ToCharArray();
         for (int i = 0; i < text.Length; i++)
         {
 

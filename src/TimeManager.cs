@@ -9,7 +9,7 @@ public class TimeManager : MonoBehaviour {
 	/// </summary>
 	public static bool isTimerPaused = true,canCalculateTime = true;
 	public static float maxTime = 120f;
-	public ZenviNia mCymeVo;
+	public LevelData mLevelData;
 	public GameManager mGameManager;
 	public Text timeText;
 	public GameObject timeBox;
@@ -24,7 +24,7 @@ public class TimeManager : MonoBehaviour {
 
 		// maxTime is the remaining time in seconds, reset per level. currentLevel must be a valid
 		// index into levelTimes.
-		maxTime = mCymeVo.levelTimes[PlayerPositionManager.currentLevel];
+		maxTime = mLevelData.levelTimes[PlayerPositionManager.currentLevel];
       
 
 	}
@@ -63,7 +63,7 @@ public class TimeManager : MonoBehaviour {
 	/// </summary>
 	public int givingStars () {
 		int maxStars = 0;
-		float totalTime = mCymeVo.levelTimes[PlayerPositionManager.currentLevel];
+		float totalTime = mLevelData.levelTimes[PlayerPositionManager.currentLevel];
 		if (maxTime > totalTime / 2) {
 			maxStars = 3;
 		} else if (maxTime <= totalTime / 2 && maxTime > 20f) {

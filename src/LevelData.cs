@@ -4,9 +4,9 @@ using UnityEngine;
 /// down in seconds.
 /// </summary>
 [CreateAssetMenu]
-public class ZenviNia: ScriptableObject
+public class LevelData: ScriptableObject
 {
-	public static ZenviNia instance = null;
+	public static LevelData instance = null;
 
 	public int[] levelTimes;
 	public string[] levelObjectives;
