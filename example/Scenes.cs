@@ -188,7 +188,7 @@ public static class Scenes
             Add<LookAt>("arrow", bus).transform.localPosition = new Vector3(0, 3, 0);
             var wheel = Make("wheel", bus);
             wheel.transform.localPosition = new Vector3(0, -0.1f, 0);
-            Add<CymeVoeSuspension>("body", bus).wheel = wheel;
+            Add<WheelSuspension>("body", bus).wheel = wheel;
             trucks.playerCars[i] = bus;
         }
 

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class CymeVoeSuspension : MonoBehaviour
+public class WheelSuspension : MonoBehaviour
 {
 
     public GameObject wheel;
