@@ -13,7 +13,6 @@ public class TimeManager : MonoBehaviour {
 	public GameManager mGameManager;
 	public Text timeText;
 	public GameObject timeBox;
-	private string str;
 	// Use this for initialization
 	void Awake () {
 		if (!canCalculateTime) {
@@ -81,7 +80,6 @@ public class TimeManager : MonoBehaviour {
 
 		TimeSpan span = TimeSpan.FromSeconds (time);
  
-		str = string.Format ("{0:D2}:{1:D2}:{2:D2}", span.Hours, span.Minutes, span.Seconds);
-		return str;
+		return string.Format ("{0:D2}:{1:D2}:{2:D2}", span.Hours, span.Minutes, span.Seconds);
 	}
 }
