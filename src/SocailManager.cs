@@ -24,8 +24,7 @@ public class SocailManager : MonoBehaviour
 	/// Writes an empty string under "playerName", replacing any stored name.
 	/// </summary>
 	public void getUserName () {
-		string name = string.Empty;
-		PlayerPrefs.SetString ("playerName", name);
+		PlayerPrefs.SetString ("playerName", string.Empty);
 
 	}
 
