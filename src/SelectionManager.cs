@@ -51,8 +51,7 @@ public class SelectionManager : MonoBehaviour {
 	}
 	public void moveRight () {
 		if (index >= 3) {
-			index = -1;
-			index += 1;
+			index = 0;
 		} else
 			index += 1;
 		
