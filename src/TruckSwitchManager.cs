@@ -36,15 +36,14 @@ public class TruckSwitchManager : MonoBehaviour {
 
 
 	/// <summary>
-	/// The parameter is a truck index. Every car is disabled, then only that one is enabled. It
-	/// must be in range.
+	/// Every car is disabled, then only truckNumber is enabled. It must be in range.
 	/// </summary>
-	public void switchManager (int levelNumber) {
+	public void switchManager (int truckNumber) {
 		foreach (var player in playerCars) {
 			player.SetActive (false);
 
 		}
-		playerCars [levelNumber].SetActive (true);
+		playerCars [truckNumber].SetActive (true);
 
 	}
 
