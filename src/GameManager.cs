@@ -203,7 +203,7 @@ public class GameManager : MonoBehaviour
             starsRecieved = mTimeManager.givingStars();
             showOnStars(starsRecieved);
 
-            savingStartToPrefs(PlayerPositionManager.currentLevel);
+            savingStarsToPrefs(PlayerPositionManager.currentLevel);
             unlockLevels(PlayerPositionManager.currentLevel);
         ShowInit();
         Kaizen.Ads.ShowLevelCompleteAd();
@@ -244,7 +244,7 @@ public class GameManager : MonoBehaviour
     /// Indices 0 to 9 map to per-level star keys. Any other index saves nothing, and each call
     /// overwrites the earlier score for that level.
     /// </summary>
-    void savingStartToPrefs(int number)
+    void savingStarsToPrefs(int number)
     {
 
         switch (number)
