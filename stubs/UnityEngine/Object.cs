@@ -125,7 +125,6 @@ namespace UnityEngine
 
         public void Invoke(string methodName, float time) => Engine.Later(this, methodName, time);
         public void StartCoroutine(IEnumerator routine) => Engine.Resume(new Engine.Job { owner = this, routine = routine });
-        public void StopCoroutine(IEnumerator routine) => Engine.jobs.RemoveAll(j => j.routine == routine);
         public void StopAllCoroutines() => Engine.jobs.RemoveAll(j => j.owner == this && j.routine != null);
         public static void print(object message) => Debug.Log(message);
 
